@@ -125,6 +125,7 @@ namespace PortraitAPI.Tests
 
             Assert.Equal(new[] { Blue, Red, Red, Red, Clear, Red }, BottomRow(LayerManagement.CreateOneTextureFromMultipleTextures(layers)));
             Assert.Equal(new[] { Black, Black, Black, Black, White, Black }, BottomRow(LayerManagement.CreateOneTextureFromMultipleTextures(layers, Black, White)));
+            Assert.Equal(new[] { Blue, Red, Red, Red, White, Red }, BottomRow(LayerManagement.CreateOneTextureFromMultipleTextures(layers, forVoidColor: White)));
 
             layers[E_LayerType.Face] = new FaceLayer { Front = Paint(Red, 0, 1), IsThinNeck = true };
             layers[E_LayerType.Hair] = new HairLayer { Front = Paint(Blue, 0, 2), HairConstraintsOnEars = E_HairConstraintsOnEars.NoEars };
@@ -147,6 +148,10 @@ namespace PortraitAPI.Tests
             Assert.Same(ears.texture, textures[E_LayerKind.EarsBack]);
             Assert.Null(textures[E_LayerKind.EarsFront]);
             Assert.Null(textures[E_LayerKind.Beard]);
+
+            textures = LayerManagement.GetTexturesByLayerKind(new Dictionary<E_LayerType, SimpleLayer> { [E_LayerType.Hair] = new HairLayer() });
+            Assert.Null(textures[E_LayerKind.EarsBack]);
+            Assert.Null(textures[E_LayerKind.EarsFront]);
         }
     }
 }

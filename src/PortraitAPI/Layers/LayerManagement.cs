@@ -163,7 +163,7 @@ namespace PortraitAPI.Layers
                                 retour[width, height] = forceColor;
                             }
                             // applique la couleur pour le vide
-                            else if (pixelColor.a == 0 && forVoidColor != clear && retour[width,height] != forceColor)
+                            else if (pixelColor.a == 0 && forVoidColor != clear && retour[width,height] == clear)
                             {
                                 retour[width, height] = forVoidColor;
                             }
@@ -422,6 +422,7 @@ namespace PortraitAPI.Layers
                 case E_LayerKind.EarsBack:
                     if (hairConstraintsOnEars == E_HairConstraintsOnEars.ForceEarsToFront || hairConstraintsOnEars == E_HairConstraintsOnEars.NoEars) return null;
                     var sl = layers.Where(x => x.Key == E_LayerType.Ears).FirstOrDefault().Value as SimpleLayer;
+                    if (sl == null) return null;
                     return sl.Front.texture;
                 case E_LayerKind.Detail:
                     sl = layers.Where(x => x.Key == E_LayerType.Details).FirstOrDefault().Value;
@@ -462,6 +463,7 @@ namespace PortraitAPI.Layers
                 case E_LayerKind.EarsFront:
                     if (hairConstraintsOnEars == E_HairConstraintsOnEars.ForceEarsToBack || hairConstraintsOnEars == E_HairConstraintsOnEars.NoEars) return null;
                     sl = layers.Where(x => x.Key == E_LayerType.Ears).FirstOrDefault().Value as SimpleLayer;
+                    if (sl == null) return null;
                     return sl.Front.texture;
                 default:
                     return null;
