@@ -421,7 +421,7 @@ namespace PortraitAPI.Layers
                     return fl.Front.texture;
                 case E_LayerKind.EarsBack:
                     if (hairConstraintsOnEars == E_HairConstraintsOnEars.ForceEarsToFront || hairConstraintsOnEars == E_HairConstraintsOnEars.NoEars) return null;
-                    var sl = layers.Where(x => x.Key == E_LayerType.Ears).FirstOrDefault().Value as SimpleLayer;
+                    var sl = layers.Where(x => x.Key == E_LayerType.Ears).FirstOrDefault().Value;
                     if (sl == null) return null;
                     return sl.Front.texture;
                 case E_LayerKind.Detail:
@@ -462,7 +462,7 @@ namespace PortraitAPI.Layers
                     return hl.Front.texture;
                 case E_LayerKind.EarsFront:
                     if (hairConstraintsOnEars == E_HairConstraintsOnEars.ForceEarsToBack || hairConstraintsOnEars == E_HairConstraintsOnEars.NoEars) return null;
-                    sl = layers.Where(x => x.Key == E_LayerType.Ears).FirstOrDefault().Value as SimpleLayer;
+                    sl = layers.Where(x => x.Key == E_LayerType.Ears).FirstOrDefault().Value;
                     if (sl == null) return null;
                     return sl.Front.texture;
                 default:
